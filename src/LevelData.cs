@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class LevelData  {
+
+    public int[] p = new int[4];
+    public int[] s = new int[4];
+    public LevelData(Transform _transform)
+    {
+        p = SetVectorToIn2(_transform.position);
+        s = SetVectorToIn2(_transform.localScale);
+
+    }
+
+    /// <summary>
+    /// Keeps two decimal digits, truncated and with the sign kept. 3.456 gives 45, and -1.25 gives
+    /// -25.
+    /// </summary>
+    int SetFloatToInt(float val) {
+        int val1 = (int)((val - (int)val)*100);
+        return val1; 
+    }
+
+    /// <summary>
+    /// The layout is x whole, x hundredths, y whole, y hundredths. Z is dropped.
+    /// </summary>
+    int[] SetVectorToIn2(Vector3 vector){
+        return new int[4] { (int)vector.x, SetFloatToInt(vector.x), (int)vector.y, SetFloatToInt(vector.y) };
+    }
+}
+
+public class DataObject
+{
+    public Vector3 position;
+    public Vector3 scale;
+
+    public DataObject(int p0, int p1, int p2, int p3,
+                        int s0, int s1, int s2, int s3)
+    {
+        // Reverses LevelData's split. For example, 3 and 45 give 3.45.
+        position = new Vector3(p0 + p1 / 100f, p2 + p3 / 100f, 0);
+
+        scale = new Vector3(s0 + s1 / 100f, s2 + s3 / 100f, 1);
+    }
+}
