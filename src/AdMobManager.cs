@@ -89,6 +89,8 @@ public class AdMobManager : MonoBehaviour {
 		// RewardBasedVideoAd.Instance is the SDK's shared singleton, so every handler added here
 		// stays attached to that one object.
 		rewardVideo = RewardBasedVideoAd.Instance;
+		// The continue video is the same shared object, already subscribed here.
+		rewardVideoForContinue = rewardVideo;
 
 		rewardVideo.OnAdLoaded += RewardVideo_OnAdLoaded;
 		rewardVideo.OnAdStarted += RewardVideo_OnAdStarted;

@@ -325,6 +325,7 @@ public void SuvivalGame()
              {
              olClock.SetActive(true);
             olClock.transform.position=spawmPoint.Points[i];
+            olClock.GetComponent<ClockControl>().Restart();
              }
              else
              {

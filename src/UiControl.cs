@@ -192,6 +192,7 @@ void ShowButtonStar(bool bol)
 
 void ShowSuvival(bool bol)
 {
+ Globle.isPlaying = bol;
  uiData.TimeGame.gameObject.SetActive(bol);
  uiData.Score.gameObject.SetActive(bol);
  uiData.Star.gameObject.SetActive(bol);
@@ -278,6 +279,7 @@ control.gameObject.SetActive(false);
 
   // Moves to the next level before the delayed load, so LoadGamePlay opens the new level.
   gameData.currenLevel ++;
+  gameData.levelUnlock = Mathf.Max(gameData.levelUnlock, gameData.currenLevel);
  
  // Invoke by name waits one second for the win effects; renaming LoadGamePlay breaks it silently.
  Invoke("LoadGamePlay",1);
@@ -315,6 +317,7 @@ public void RestartSave()
                     // Continues the run without a reset: the current clock comes back and the
                     // timer restarts from its remaining value.
                     control.point.currenClock.gameObject.SetActive(true);
+                    Globle.isPlaying = true;
                     StartCoroutine(control.UpdateTime());
 }
 
@@ -327,6 +330,12 @@ public void ButtonLevel()
     
     gameData.currenLevel=1;
     LoadGamePlay();
+}
+
+public void ButtonSuvival()
+{
+    ShowHome(false);
+    ShowSuvival(true);
 }
 
 public void GotoHome()

@@ -43,4 +43,22 @@ public class LevelTests : GameTest
         Assert.Equal(new[] { 0, 1, 2, 3 }, ActiveClocks);
         Assert.Equal(25, Control.RLSlider.maxValue);
     }
+
+    [Fact]
+    public void AVideoWatchedToTheEndContinuesTheRunThatTakesTapsAgain()
+    {
+        Run("press UiControl.ButtonLevel", "aim", "tap", "wait 1");
+        Miss();
+        Assert.True(Ui.uiData.Gameover.activeSelf);
+        var time = Ui.uiData.TimeGame.text;
+        Run("press UnityAdsManager.ShowRewardedAdForContinue");
+        Assert.True(Printed("Unity Ads rewardedVideo shown"));
+        Assert.False(Ui.uiData.Gameover.activeSelf);
+        Assert.Equal(2, ActiveClocks.Length);
+        Assert.Equal("1", Ui.uiData.Score.text);
+        Run("wait 1");
+        Assert.True(float.Parse(Ui.uiData.TimeGame.text) < float.Parse(time));
+        Run("aim", "tap", "wait 1");
+        Assert.Equal("2", Ui.uiData.Score.text);
+    }
 }
