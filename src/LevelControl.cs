@@ -213,6 +213,8 @@ public void RestartScene()
         }
     
 
+// Restores the remaining count first, so Reset picks the start clock among all the layout's clocks.
+CountClock= CountClockConst;
 Reset();
 timeGame = gameData.timeLevel[Level-1];
  RLSlider.maxValue =  timeGame;
@@ -220,8 +222,6 @@ timeGame = gameData.timeLevel[Level-1];
   uiControl.uiData.TimeGame.color=Color.green;
  RLSlider.transform.GetChild(0).GetComponent<Image>().color = Color.green;
  LRSlider.transform.GetChild(0).GetComponent<Image>().color = Color.green;
-// Restores the remaining count last, after Reset has used it to pick the start clock.
-CountClock= CountClockConst;
 StartCoroutine(UpdateTime());
 
 }

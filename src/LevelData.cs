@@ -12,11 +12,11 @@ public class LevelData  {
     }
 
     /// <summary>
-    /// Keeps two decimal digits, truncated and with the sign kept. 3.456 gives 45, and -1.25 gives
+    /// Keeps two decimal digits, rounded and with the sign kept. 3.456 gives 46, and -1.25 gives
     /// -25.
     /// </summary>
     int SetFloatToInt(float val) {
-        int val1 = (int)((val - (int)val)*100);
+        int val1 = Mathf.RoundToInt((val - (int)val)*100);
         return val1; 
     }
 

@@ -21,8 +21,8 @@ public GameManagerData gameData;
 
     void OnEnable()
     {
-        // Integer division picks the page: level 45 gives 45/20 = 2, offset -1600.
-        _rectTran.localPosition = new Vector3(-gameData.currenLevel/20*delta,_rectTran.localPosition.y,_rectTran.localPosition.z);
+        // Integer division picks the page: level 45 gives 44/20 = 2, offset -1600, and level 20 page 0.
+        _rectTran.localPosition = new Vector3(-(gameData.currenLevel-1)/20*delta,_rectTran.localPosition.y,_rectTran.localPosition.z);
     }
 
    void Update()

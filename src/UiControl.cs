@@ -328,7 +328,7 @@ public void ButtonLevel()
     ShowWin(false);
     ShowGameOver(false);
     
-    gameData.currenLevel=1;
+    gameData.currenLevel=gameData.levelUnlock;
     LoadGamePlay();
 }
 

@@ -41,6 +41,7 @@ namespace UnityEngine
         public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
         public static int Max(int a, int b) => Math.Max(a, b);
+        public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 
     public static class Random

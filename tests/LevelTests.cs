@@ -18,10 +18,10 @@ public class LevelTests : GameTest
         {
             Clock(0).position = Clock(1).position = new Vector3(0, 0, 0);
             Control.GetData();
-            Assert.Equal(-1.25f, Clock(0).position.x, 4);
+            Assert.Equal(-1.26f, Clock(0).position.x, 4);
             Assert.Equal(2.5f, Clock(0).position.y, 4);
             Assert.Equal(0.5f, Clock(1).position.x, 4);
-            Assert.Equal(-3.99f, Clock(1).position.y, 4);
+            Assert.Equal(-4f, Clock(1).position.y, 4);
         }
         finally { File.Delete(file); }
     }

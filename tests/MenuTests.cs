@@ -26,6 +26,8 @@ public class MenuTests : GameTest
         Assert.Equal(2, Data.levelUnlock);
         Run("press LevelUi.ButtonLevel 2");
         Assert.Equal(4, ActiveClocks.Length);
+        Run("press UiControl.LoaHome", "press UiControl.ButtonLevel");
+        Assert.Equal(2, Control.Level);
     }
 
     [Fact]
