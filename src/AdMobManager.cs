@@ -53,7 +53,7 @@ public class AdMobManager : MonoBehaviour {
 		rewardedVideoID = ARewardId;
 		bannerId = ABannerId;
 		ShowBanner();
-		RequestInterstital();
+		RequestInterstitial();
 		RequestReward();
 	}
 
@@ -71,7 +71,7 @@ public class AdMobManager : MonoBehaviour {
 	public void DestroyBanner(){
 		bannerView.Destroy();
 	}
-	private void RequestInterstital() {
+	private void RequestInterstitial() {
 
 		interstitial = new InterstitialAd(interstitialID);
 
@@ -113,7 +113,7 @@ public class AdMobManager : MonoBehaviour {
 		rewardVideoForContinue.OnAdFailedToLoad += RewardVideo_OnAdFailedToLoad;
 		rewardVideoForContinue.OnAdLeavingApplication += RewardVideo_OnAdLeavingApplication;
 
-		RequestRewardedVideo2 ();
+		RequestRewardedVideoForContinue ();
 	}
 	internal void RequestInterstitialAD(){
 
@@ -130,7 +130,7 @@ public class AdMobManager : MonoBehaviour {
 		rewardVideo.LoadAd (request, rewardedVideoID);
 
 	}
-	internal void RequestRewardedVideo2(){
+	internal void RequestRewardedVideoForContinue(){
 		
 		AdRequest request = new AdRequest.Builder().Build ();
 		
@@ -193,7 +193,7 @@ public class AdMobManager : MonoBehaviour {
 		print ("You have rewarded amount: " + amount);
 
 	}
-	void RewardVideo_OnAdRewardedContinnue(object sender, Reward e){
+	void RewardVideo_OnAdRewardedContinue(object sender, Reward e){
 		
 		string type = e.Type;
 		

@@ -17,7 +17,7 @@ public class ClockControl : MonoBehaviour {
 
     void Update()
     {
-        RotationCloc();
+        RotationClock();
     }
 
     /// <summary>
@@ -41,7 +41,7 @@ public class ClockControl : MonoBehaviour {
        transform.localScale = new Vector3(scale*scaleBegin.x, scale * scaleBegin.y,scaleBegin.z);
     }
 
-    void RotationCloc(){
+    void RotationClock(){
         // Multiplied by deltaTime so the turn rate does not depend on frame rate.
         clockData.kim.transform.Rotate(clockData.kim.transform.forward * _speed * Time.deltaTime);
     }

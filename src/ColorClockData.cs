@@ -17,17 +17,17 @@ public class ColorClockData {
 	public void DeActiveLock(){
 		kim.sprite = spriteTarget [0];
 		// Colours cycle by level. With 5 entries, level 7 uses index (7-1)%5 = 1.
-		SetCock(colorData.BackGround[(colorData.currenLevel-1)%colorData.BackGround.Length], colorData.ClockBackGround[(colorData.currenLevel-1) % colorData.ClockBackGround.Length]);
+		SetClock(colorData.BackGround[(colorData.currenLevel-1)%colorData.BackGround.Length], colorData.ClockBackGround[(colorData.currenLevel-1) % colorData.ClockBackGround.Length]);
 		intClock.gameObject.SetActive (false);
 	}
 
 	public void ActiveLock(){
 		kim.sprite = spriteTarget [1];
 		intClock.gameObject.SetActive (true);
-		SetCock(colorData.Clock, colorData.ActiveClock);
+		SetClock(colorData.Clock, colorData.ActiveClock);
 	}
 
-	public void SetCock(Color backGroundColor, Color clockColor){
+	public void SetClock(Color backGroundColor, Color clockColor){
 
 		clock.color = clockColor;
 		intClock.color = Color.white;

@@ -45,16 +45,16 @@ public GameObject clock;
    // child must carry one.
    int countClock= transform.GetComponentsInChildren<ClockControl>().Length;
    GameObject currentObj;
-   var DatabaseLevel = new LevelData[countClock];
+   var levelData = new LevelData[countClock];
 
    for(int i=0;i< countClock;i++)
    {
  currentObj = gameObject.transform.GetChild(i).gameObject;
            var clock = new LevelData(currentObj.transform);
 
-          DatabaseLevel [i]= clock;
+          levelData [i]= clock;
    }
-   JsonData myJSonData = JsonMapper.ToJson(DatabaseLevel);
+   JsonData myJSonData = JsonMapper.ToJson(levelData);
         // Writes into the project's Resources folder, so this only has a use in the editor;
         // GetData later loads the same file by level number.
         File.WriteAllText(Application.dataPath + "/Resources/"+Level.ToString()+".json", myJSonData.ToString());
@@ -75,7 +75,7 @@ CountClock=result.Count;
     // so children beyond the layout count stay inactive.
     if(result.Count > this.transform.childCount)
         {
-            InstantiteObject(result.Count - this.transform.childCount);
+            InstantiateObject(result.Count - this.transform.childCount);
         }
     else if (result.Count < this.transform.childCount)
        {
@@ -89,17 +89,17 @@ GameObject myobject;
         {
             // Each entry holds "p" and "s" arrays of four ints; DataObject turns them into
             // position and scale.
-            int pi =(int) result[i]["p"][0]; 
-            int pj =(int) result[i]["p"][1];
-            int pk =(int) result[i]["p"][2];
-            int pw = (int) result[i]["p"][3];
+            int p0 =(int) result[i]["p"][0]; 
+            int p1 =(int) result[i]["p"][1];
+            int p2 =(int) result[i]["p"][2];
+            int p3 = (int) result[i]["p"][3];
 
-            int si =(int) result[i]["s"][0];
-            int sj =(int) result[i]["s"][1];
-            int sk =(int) result[i]["s"][2];
-            int sw = (int) result[i]["s"][3];
+            int s0 =(int) result[i]["s"][0];
+            int s1 =(int) result[i]["s"][1];
+            int s2 =(int) result[i]["s"][2];
+            int s3 = (int) result[i]["s"][3];
 
-            myClock = new DataObject(pi,pj,pk,pw,si,sj,sk,sw);
+            myClock = new DataObject(p0,p1,p2,p3,s0,s1,s2,s3);
 
             myobject = gameObject.transform.GetChild(i).gameObject;
             myobject.SetActive(true);
@@ -117,7 +117,7 @@ GameObject myobject;
 
  }
 
- void InstantiteObject(int countObject)
+ void InstantiateObject(int countObject)
     {
         for (int i=0;i<countObject;i ++)
         {
@@ -133,10 +133,10 @@ GameObject myobject;
         // GetData to reset.
         for (int i=startChild;i<this.transform.childCount;i++)
         {
-             GameObject olClock=  gameObject.transform.GetChild(i).gameObject;
-             if(olClock.activeSelf)
+             GameObject childClock=  gameObject.transform.GetChild(i).gameObject;
+             if(childClock.activeSelf)
              {
-             olClock.SetActive(false);
+             childClock.SetActive(false);
              }
         }
 
@@ -207,9 +207,9 @@ public void RestartScene()
      // Only the layout's clocks come back; pooled extras above CountClockConst stay hidden.
      for (int i=0;i<CountClockConst;i++)
         {
-             GameObject olClock=  _transform.GetChild(i).gameObject;
-             olClock.SetActive(true);
-             olClock.GetComponent<ClockControl>().Restart();
+             GameObject childClock=  _transform.GetChild(i).gameObject;
+             childClock.SetActive(true);
+             childClock.GetComponent<ClockControl>().Restart();
         }
     
 
@@ -315,21 +315,21 @@ public void SuvivalGame()
     // hides the rest.
     if(_transform.childCount<spawmPoint.active)
     {
-        InstantiteObject(spawmPoint.active-_transform.childCount);
+        InstantiateObject(spawmPoint.active-_transform.childCount);
     }
     for (int i=0;i<_transform.childCount;i++)
         {
            
-             GameObject olClock=  _transform.GetChild(i).gameObject;
+             GameObject childClock=  _transform.GetChild(i).gameObject;
              if(i<spawmPoint.active)
              {
-             olClock.SetActive(true);
-            olClock.transform.position=spawmPoint.Points[i];
-            olClock.GetComponent<ClockControl>().Restart();
+             childClock.SetActive(true);
+            childClock.transform.position=spawmPoint.Points[i];
+            childClock.GetComponent<ClockControl>().Restart();
              }
              else
              {
-                 olClock.SetActive(false);
+                 childClock.SetActive(false);
              }
            
         }

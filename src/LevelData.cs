@@ -6,8 +6,8 @@ public class LevelData  {
     public int[] s = new int[4];
     public LevelData(Transform _transform)
     {
-        p = SetVectorToIn2(_transform.position);
-        s = SetVectorToIn2(_transform.localScale);
+        p = SetVectorToInt(_transform.position);
+        s = SetVectorToInt(_transform.localScale);
 
     }
 
@@ -23,7 +23,7 @@ public class LevelData  {
     /// <summary>
     /// The layout is x whole, x hundredths, y whole, y hundredths. Z is dropped.
     /// </summary>
-    int[] SetVectorToIn2(Vector3 vector){
+    int[] SetVectorToInt(Vector3 vector){
         return new int[4] { (int)vector.x, SetFloatToInt(vector.x), (int)vector.y, SetFloatToInt(vector.y) };
     }
 }

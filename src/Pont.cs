@@ -11,7 +11,7 @@ public class Pont : MonoBehaviour {
    private Vector3 _axis;
 private Transform _transform;
 
-private Vector3  beforClock;
+private Vector3  beforeClock;
  void Awake()
  {
      _transform= this.transform;
@@ -38,7 +38,7 @@ soungMana.PlayAudio(soungMana.gameData.pointClip);
       // The pointer flies along the direction the clock hand faces at launch.
       _axis = currenClock.clockData.kim.transform.up;
 
-beforClock =currenClock.gameObject.transform.position;
+beforeClock =currenClock.gameObject.transform.position;
 currenClock.DestroyClock();
  }
 

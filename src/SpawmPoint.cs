@@ -37,9 +37,9 @@ public void RandomBeginPoint()
     for(int i=0;i<active;i++)
     {
         int index = Random.Range(i,Points.Count);
-        Vector3 he = Points[index];
+        Vector3 point = Points[index];
         Points[index] = Points[i];
-        Points[i] = he;
+        Points[i] = point;
 
     }
 }
@@ -49,10 +49,10 @@ public Vector3 GetRandomPoint(int index)
     // Picks from the unused slots past `active` and swaps it into the leaving clock's slot, so
     // in-use points stay distinct.
     int num = Random.Range(active,Points.Count);
-Vector3 he = Points[num];
+Vector3 point = Points[num];
         Points[num] = Points[index];
-        Points[index] = he;
-        return he;
+        Points[index] = point;
+        return point;
 
 }
 

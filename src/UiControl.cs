@@ -200,9 +200,9 @@ void ShowSuvival(bool bol)
   control.gameObject.SetActive(bol);
   if(bol)
   {
- int index11 =   Random.Range(0,gameData.BackGround.Length);
-  gameData.ClockBorder = gameData.BackGround[index11];
-  gameData.Clock= gameData.ClockBackGround[index11];
+ int colorIndex =   Random.Range(0,gameData.BackGround.Length);
+  gameData.ClockBorder = gameData.BackGround[colorIndex];
+  gameData.Clock= gameData.ClockBackGround[colorIndex];
   control.SuvivalGame();
   }
 }
