@@ -183,19 +183,15 @@ public class AdMobManager : MonoBehaviour {
 
 	void RewardVideo_OnAdRewarded(object sender, Reward e){
 
-		string type = e.Type;
-
 		double amount = e.Amount;
 
-		// Type and amount are only logged. The in-game reward comes from ResetStarButton.
+		// The amount is only logged. The in-game reward comes from ResetStarButton.
 		UiControl.inst.ResetStarButton ();
 		
 		print ("You have rewarded amount: " + amount);
 
 	}
 	void RewardVideo_OnAdRewardedContinue(object sender, Reward e){
-		
-		string type = e.Type;
 		
 		double amount = e.Amount;
 		

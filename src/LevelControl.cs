@@ -50,14 +50,11 @@ public GameObject clock;
    for(int i=0;i< countClock;i++)
    {
  currentObj = gameObject.transform.GetChild(i).gameObject;
-           var clock = new LevelData(currentObj.transform);
-
-          levelData [i]= clock;
+          levelData [i]= new LevelData(currentObj.transform);
    }
-   JsonData myJSonData = JsonMapper.ToJson(levelData);
         // Writes into the project's Resources folder, so this only has a use in the editor;
         // GetData later loads the same file by level number.
-        File.WriteAllText(Application.dataPath + "/Resources/"+Level.ToString()+".json", myJSonData.ToString());
+        File.WriteAllText(Application.dataPath + "/Resources/"+Level.ToString()+".json", JsonMapper.ToJson(levelData));
  }
 
    
@@ -103,7 +100,7 @@ GameObject myobject;
 
             myobject = gameObject.transform.GetChild(i).gameObject;
             myobject.SetActive(true);
-             myobject.transform.position = new Vector3(myClock.position.x,myClock.position.y,myClock.position.z);
+             myobject.transform.position = myClock.position;
              myobject.transform.localScale = myClock.scale;
           
             myobject.GetComponent<ClockControl>().Restart();

@@ -16,8 +16,7 @@ public class LevelData  {
     /// -25.
     /// </summary>
     int SetFloatToInt(float val) {
-        int val1 = Mathf.RoundToInt((val - (int)val)*100);
-        return val1; 
+        return Mathf.RoundToInt((val - (int)val)*100);
     }
 
     /// <summary>

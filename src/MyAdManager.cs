@@ -12,7 +12,6 @@ public class MyAdManager : MonoBehaviour {
     public string downloadLink;
     public string videoLink;
     public Sprite posterImage;
-    int temp =0;
     
     void Start () {
 		transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = gameName;

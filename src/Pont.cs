@@ -57,7 +57,7 @@ control.currenClock = currenClock;
  // Each hit lowers the remaining count before the win check, so the check sees the updated value.
  control.CountClock--;
  control.CheckWinGame();
- (_transform).gameObject.SetActive(false);
+ _transform.gameObject.SetActive(false);
  }
 
  void CheckPoint()
